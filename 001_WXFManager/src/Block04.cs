@@ -1,0 +1,18 @@
+using System.Data.OleDb;
+using System.Data.SqlClient;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Microsoft.VisualC;
+using Microsoft.Win32;
+
+/// <summary>
+/// Reserves 16 bytes, and the long field spans only the first 8.
+/// </summary>
+[DebugInfoInPDB]
+[MiscellaneousBits(64)]
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+internal struct Block04
+{
+	private long data;
+}

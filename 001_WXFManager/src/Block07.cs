@@ -1,0 +1,18 @@
+using System.Data.OleDb;
+using System.Data.SqlClient;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Microsoft.VisualC;
+using Microsoft.Win32;
+
+/// <summary>
+/// Exactly 8 bytes, one long, so it must match the native size.
+/// </summary>
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[MiscellaneousBits(65)]
+[DebugInfoInPDB]
+internal struct Block07
+{
+	private long data;
+}

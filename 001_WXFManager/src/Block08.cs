@@ -1,0 +1,18 @@
+using System.Data.OleDb;
+using System.Data.SqlClient;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Microsoft.VisualC;
+using Microsoft.Win32;
+
+/// <summary>
+/// Exactly 8 bytes, one long, so it must match the native size.
+/// </summary>
+[DebugInfoInPDB]
+[MiscellaneousBits(65)]
+[StructLayout(LayoutKind.Sequential, Size = 8)]
+[NativeCppClass]
+internal struct Block08
+{
+	private long data;
+}

@@ -1,0 +1,19 @@
+using System.Data.OleDb;
+using System.Data.SqlClient;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Microsoft.VisualC;
+using Microsoft.Win32;
+using WzBGTool;
+
+/// <summary>
+/// Reserves 16 bytes, and the long field spans only the first 8.
+/// </summary>
+[MiscellaneousBits(64)]
+[DebugInfoInPDB]
+[NativeCppClass]
+[StructLayout(LayoutKind.Sequential, Size = 16)]
+internal struct Block77
+{
+	private long data;
+}
