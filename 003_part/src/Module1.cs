@@ -32,9 +32,9 @@ internal unsafe partial class Module1
 	[FixedAddressValueType]
 	internal static ulong __exit_list_size_app_domain;
 	[FixedAddressValueType]
-	internal static delegate*<void>* __onexitbegin_app_domain;
+	internal static void* __onexitbegin_app_domain;
 	[FixedAddressValueType]
-	internal static delegate*<void>* __onexitend_app_domain;
+	internal static void* __onexitend_app_domain;
 	[FixedAddressValueType]
 	internal static int lockRefCount;
 	[FixedAddressValueType]

@@ -12,13 +12,19 @@ using CloudStorageService;
 
 internal partial class Module1
 {
-    [DllImport("?foo@a@@SAHPEAUHWND__@@@Z", SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
+    [DllImport("user32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe int IsWindow(WindowHandle* p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void ProcessDownloadList(EldaRex.WXFDownloadList4* p0);
+    /// <summary>
+    /// The module's release of a native list: frees its items and empties it.
+    /// </summary>
+    public static unsafe void ProcessDownloadList(EldaRex.WXFDownloadList4* p0)
+    {
+        Marshal.FreeHGlobal(new IntPtr(*(long*)p0));
+        *(long*)p0 = 0L;
+        *(uint*)((byte*)p0 + 8) = 0U;
+    }
     internal static unsafe ItemHandle* AllocRenameListHandle(ItemHandle* r, CloudStoragePicker.V205.RenameList t)
     {
         // The GCHandle keeps the list reachable until it is freed. Its raw value goes into the

@@ -414,7 +414,7 @@ internal partial class Module1
             // the list size recorded below.
             IntPtr intPtr = Marshal.AllocHGlobal(256);
             // Begin and end start at the same encoded pointer, meaning the exit list is empty.
-            delegate*<void>* unsafeValue = (delegate*<void>*)_encode_pointer((void*)intPtr);
+            void* unsafeValue = (delegate*<void>*)_encode_pointer((void*)intPtr);
             Module1.onExitBegin = unsafeValue;
             Module1.onExitEnd = unsafeValue;
             Module1.exitListSize = 32UL;
@@ -432,7 +432,7 @@ internal partial class Module1
         if (Module1.TryAcquireLock() == flag)
         {
             IntPtr hglobal = Marshal.AllocHGlobal(256);
-            delegate*<void>* ptr = (delegate*<void>*)_encode_pointer((void*)hglobal);
+            void* ptr = (delegate*<void>*)_encode_pointer((void*)hglobal);
             Module1.__onexitbegin_app_domain = ptr;
             Module1.__onexitend_app_domain = ptr;
             Module1.__exit_list_size_app_domain = 32UL;
