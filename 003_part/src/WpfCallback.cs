@@ -21,6 +21,13 @@ class WpfCallbackV225 : CloudStoragePicker.V225.WPFUI.IWpfCallback
         this.parent_ = parent;
     }
 
+
+    public unsafe WpfCallbackV225(HWND__* parent) : this(new IntPtr(parent))
+
+    {
+
+    }
+
     #region Methods
     public virtual unsafe void OnFilePaneMaximizeButton(bool expand)
     {
@@ -359,6 +366,13 @@ class WpfCallbackV230 : CloudStoragePicker.V230.WPFUI.IWpfCallback
     public unsafe WpfCallbackV230(IntPtr parent)
     {
         this.parent_ = parent;
+    }
+
+
+    public unsafe WpfCallbackV230(HWND__* parent) : this(new IntPtr(parent))
+
+    {
+
     }
 
     #region Methods

@@ -113,6 +113,10 @@ internal unsafe class WpfCallbackV240 : IWpfCallback
         this.parent_ = parent;
     }
 
+    unsafe public WpfCallbackV240(HWND__* parent) : this(new IntPtr(parent))
+    {
+    }
+
     public virtual unsafe void OnFilePaneMaximizeButton(bool expand)
     {
         // Boolean flags are sent to the host as 1 or 0 in lParam.

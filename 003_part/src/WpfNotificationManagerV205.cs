@@ -84,7 +84,7 @@ unsafe internal partial class WpfNotificationManagerV205 : IWpfNotificationManag
      
         // The selected service's pointer value goes as lParam. If no valid service is selected, it
         // is zero.
-        WinHelper.SendMessageW(_parent, (uint)WinHelper.WindowMessages.WM_COMMAND, wmCloudPickShareProvider, spover);
+        Module1.SendMessageW(_parent, Win32.WM_COMMAND, wmCloudPickShareProvider, spover);
        
     }
 
@@ -92,7 +92,7 @@ unsafe internal partial class WpfNotificationManagerV205 : IWpfNotificationManag
     {
         // The wParam packs the current category into the high word and the success id 9963 into
         // the low word. The lParam is always zero.
-        WinHelper.SendMessageW(_parent, (uint)WinHelper.WindowMessages.WM_COMMAND, (ulong)((uint)(ushort)_catchNotificationType << 16) | wmCloudNotificationSuccess, 0L);
+        Module1.SendMessageW(_parent, Win32.WM_COMMAND, (ulong)((uint)(ushort)_catchNotificationType << 16) | wmCloudNotificationSuccess, 0L);
     }
 
     public virtual string GetTempFolderPath()
