@@ -96,6 +96,7 @@ internal static unsafe class Program
         Console.WriteLine("Shared-link policy:");
         CloudStoragePicker.PickerManager.Instance.AllowedLinkPrefixes.Add("https://share.example/");
         var provider = (DrateNex.CloudProviderV215*)Marshal.AllocHGlobal(sizeof(DrateNex.CloudProviderV215));
+        *(DrateNex.CloudProviderV215*)provider = default;
         foreach (string link in new[] { "https://share.example/f/1", "https://elsewhere/f/2" })
         {
             fixed (char* text = link)
