@@ -1,7 +1,5 @@
 using System;
-using System.Globalization;
 using System.Runtime.InteropServices;
-using System.Threading;
 
 /// <summary>
 /// The module's state and the parts of its runtime support, provider and picker code that the other
@@ -300,7 +298,7 @@ internal partial class Module1
         Module1.bsf(creatorId, authId, nickName, entry, folder_content, (DrateNex.WzCloudItem4*)item);
     }
 
-    static unsafe void CopyItemText(char* dest, int capacity, string value)
+    internal static unsafe void CopyItemText(char* dest, int capacity, string value)
     {
         int length = value == null ? 0 : Math.Min(value.Length, capacity - 1);
         for (int i = 0; i < length; i++)

@@ -22,13 +22,7 @@ namespace WXFManager
             byte* entries = (byte*)Marshal.AllocHGlobal(Math.Max(1, list.Count) * itemSize);
             for (int i = 0; i < list.Count; i++)
             {
-                char* id = (char*)(entries + i * itemSize);
-                int length = Math.Min(list[i].Length, 1999);
-                for (int c = 0; c < length; c++)
-                {
-                    id[c] = list[i][c];
-                }
-                id[length] = '\0';
+                Module1.CopyItemText((char*)(entries + i * itemSize), 2000, list[i]);
             }
             *(long*)items = (long)entries;
             *(uint*)((byte*)items + 8) = (uint)list.Count;
