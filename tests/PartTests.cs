@@ -195,6 +195,12 @@ public unsafe class PartTests
             Assert.Equal(34, PartModule.CopyString(buffer, tooLong, 51));
             Assert.Equal("", new string((char*)buffer));
         }
+
+        // The range list is released through the module's list release.
+        var list = Native.List("a.txt", "b.txt");
+        PartModule.ReleaseRangeDownloadList((EldaRex.WXFRangeDownloadList3*)list);
+        Assert.Equal(0L, *(long*)list);
+        Assert.Equal(0U, *(uint*)((byte*)list + 8));
     }
 
     [Fact]

@@ -358,9 +358,12 @@ internal unsafe partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public static extern void* bmz(WXFSharedList2* p0, uint p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	public static extern void bna(WXFDownloadList4* p0);
+	public static void bna(WXFDownloadList4* p0)
+	{
+		Marshal.FreeHGlobal(new IntPtr(*(long*)p0));
+		*(long*)p0 = 0L;
+		*(uint*)((byte*)p0 + 8) = 0U;
+	}
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]

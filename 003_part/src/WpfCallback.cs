@@ -21,11 +21,8 @@ class WpfCallbackV225 : CloudStoragePicker.V225.WPFUI.IWpfCallback
         this.parent_ = parent;
     }
 
-
     public unsafe WpfCallbackV225(HWND__* parent) : this(new IntPtr(parent))
-
     {
-
     }
 
     #region Methods
@@ -368,11 +365,8 @@ class WpfCallbackV230 : CloudStoragePicker.V230.WPFUI.IWpfCallback
         this.parent_ = parent;
     }
 
-
     public unsafe WpfCallbackV230(HWND__* parent) : this(new IntPtr(parent))
-
     {
-
     }
 
     #region Methods
