@@ -23,5 +23,6 @@ public class WXFManagerTests
         // The provider answers false for an item the account does not hold.
         Assert.False(cloud.DownloadCloudItemSilent(new CloudItemList { "missing.txt" }, dest));
         cloud.ReleaseProviders();
+        Assert.False(cloud.DownloadCloudItemSilent(new CloudItemList { "b.txt" }, dest));
     }
 }

@@ -27,7 +27,8 @@ internal static unsafe class NativeModule
     }
 
     /// <summary>
-    /// Releases every provider the module loaded: their picker and error slots, then the records.
+    /// Releases every provider the module loaded: frees their picker and error slots and sets them back
+    /// to 0. The records stay, since their holders keep pointing at them.
     /// </summary>
     internal static void ReleaseCloudProviders()
     {
@@ -39,9 +40,9 @@ internal static unsafe class NativeModule
                 if (slot != 0L)
                 {
                     GCHandle.FromIntPtr(new IntPtr(slot)).Free();
+                    *(long*)((byte*)record + offset) = 0L;
                 }
             }
-            Marshal.FreeHGlobal(record);
         }
         providers.Clear();
     }
