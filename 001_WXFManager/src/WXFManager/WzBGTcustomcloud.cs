@@ -7,7 +7,7 @@ namespace WXFManager
     public partial class WzBGTcustomcloud
     {
         /// <summary>
-        /// Loads the provider for the set auth id when none is loaded yet, and has it download the
+        /// Loads the provider for the set auth id when none is loaded for it yet, and has it download the
         /// list's items to downloadPath: silently, or through its dialog on the owner window. The
         /// answer is the provider's. state is 1 while a download runs.
         /// </summary>

@@ -31,9 +31,10 @@ namespace WXFManager
 			NativeModule.ReleaseCloudProviders();
 		}
 
-		public virtual void SetAuthId(string authId)
+		public unsafe virtual void SetAuthId(string authId)
 		{
 			this.authId = authId;
+			this.provider = null;
 		}
 
 		public unsafe virtual IntPtr GetCloudProvider()
