@@ -23,8 +23,7 @@ public class WXFManagerTests
         // The provider answers false for an item the account does not hold.
         Assert.False(cloud.DownloadCloudItemSilent(new CloudItemList { "missing.txt" }, dest));
         // Another auth id brings the items of that account.
-        Directory.CreateDirectory(Path.Combine(root, "bg-other"));
-        File.WriteAllText(Path.Combine(root, "bg-other", "c.txt"), "content of c.txt");
+        Native.CloudAccount("bg-other", "c.txt");
         cloud.SetAuthId("bg-other");
         Assert.True(cloud.DownloadCloudItemSilent(new CloudItemList { "c.txt" }, dest));
         cloud.ReleaseProviders();
